@@ -6,6 +6,7 @@ using ZALDATIX.ERP.TabletApplication.ViewModel;
 using ZALDATIX.ERP.UI.Shared.Configuration;
 using ZALDATIX.ERP.UI.Shared.Model;
 using ZALDATIX.ERP.UI.Shared.Model.Construction;
+using ZALDATIX.ERP.UI.Shared.Model.Studies;
 using ZALDATIX.ERP.UI.Shared.Tools.Service;
 using System;
 using System.Collections.Generic;

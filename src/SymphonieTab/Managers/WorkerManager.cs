@@ -1,10 +1,10 @@
-using Fenvanex.Framework.ServiceTools;
 using ZALDATIX.ERP.Model.DTO;
 using ZALDATIX.ERP.Model.Service;
 using ZALDATIX.ERP.TabletApplication.ERPServiceReference;
 using ZALDATIX.ERP.TabletApplication.ViewModel;
 using ZALDATIX.ERP.UI.Shared.Configuration;
 using ZALDATIX.ERP.UI.Shared.Model;
+using ZALDATIX.ERP.UI.Shared.Model.Construction;
 using ZALDATIX.ERP.UI.Shared.Model.Parameters;
 using ZALDATIX.ERP.UI.Shared.Model.Studies;
 using ZALDATIX.ERP.UI.Shared.Tools.Service;
@@ -310,7 +310,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             {
                 return await _erpService.ExecuteAsync((service) => service.ExpenseReport_SelectAsync(req));
             }
-            catch (FaultException<Fenvanex.Framework.Exception.Faults.BusinessFault>)
+            catch (FaultException<Accecia.Framework.Exception.Faults.BusinessFault>)
             {
                 throw;
             }
@@ -330,7 +330,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
                 var map = AutoMapperConfiguration.Mapper.Map<BExpenseReportToEdit>(res);
                 return map;
             }
-            catch (FaultException<Fenvanex.Framework.Exception.Faults.BusinessFault>)
+            catch (FaultException<Accecia.Framework.Exception.Faults.BusinessFault>)
             {
                 throw;
             }
@@ -349,7 +349,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
                 var mappedRequest = AutoMapperConfiguration.Mapper.Map<ExpenseReportToEdit>(itemToEdit);
                 return await _erpService.ExecuteAsync((service) => service.ExpenseReport_EditAsync(mappedRequest));
             }
-            catch (FaultException<Fenvanex.Framework.Exception.Faults.BusinessFault>)
+            catch (FaultException<Accecia.Framework.Exception.Faults.BusinessFault>)
             {
                 throw;
             }
@@ -366,7 +366,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             {
                 await _erpService.ExecuteAsync((service) => service.ExpenseReport_DeleteAsync(id));
             }
-            catch (FaultException<Fenvanex.Framework.Exception.Faults.BusinessFault>)
+            catch (FaultException<Accecia.Framework.Exception.Faults.BusinessFault>)
             {
                 throw;
             }
@@ -385,7 +385,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
                     CompanyId = UserManager.CompanyId,
                 }));
             }
-            catch (FaultException<Fenvanex.Framework.Exception.Faults.BusinessFault>)
+            catch (FaultException<Accecia.Framework.Exception.Faults.BusinessFault>)
             {
                 throw;
             }

@@ -1,0 +1,21 @@
+using System.Windows;
+using ZALDATIX.ERP.TabletApplication.ViewModel;
+
+namespace ZALDATIX.ERP.TabletApplication.View
+{
+    public partial class SplashWindow : Window
+    {
+        public SplashWindow()
+        {
+            InitializeComponent();
+
+            var viewModel = (SplashScreenViewModel)DataContext;
+            Closing += (sender, e) => viewModel.ClosingWindowCommand.Execute(e);
+            viewModel.RequestCloseWindow += (reallyClose) =>
+            {
+                new MainWindow().Show();
+                Close();
+            };
+        }
+    }
+}

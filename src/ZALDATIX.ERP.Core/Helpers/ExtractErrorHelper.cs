@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Linq;
+using Accecia.Framework.Exception.Faults;
+
+namespace ZALDATIX.ERP.Core.Helpers
+{
+    public static class ExtractErrorHelper
+    {
+        /// <summary>
+        /// Reads the messages of a business fault received by the screen named source.
+        /// </summary>
+        public static List<string> LoadErrors(BusinessFault fault, string source, out bool synchronizable)
+        {
+            synchronizable = fault?.Synchronizable ?? false;
+            return fault?.Errors?
+                .Where(e => !string.IsNullOrWhiteSpace(e))
+                .ToList()
+                ?? new List<string>();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZALDATIX.ERP.Model.Exceptions
+{
+    public class TiersFault
+    {
+    }
+}

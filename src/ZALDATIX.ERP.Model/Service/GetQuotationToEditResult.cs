@@ -1,0 +1,10 @@
+using ZALDATIX.ERP.Model.DTO;
+
+namespace ZALDATIX.ERP.Model.Service
+{
+    public class GetQuotationToEditResult
+    {
+        public QuotationToEdit Quotation { get; set; }
+        public TransactionToList Transaction { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZALDATIX.ERP.UI.Shared.Model
+{
+    public class BLDAPUserEntry : MyObservableObject
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace ZALDATIX.ERP.UI.Shared.Model.Configuration
+{
+    public class BArticleToEdit : MyObservableObject
+    {
+        private int? _id;
+        public int? Id { get => _id; set => SetProperty(ref _id, value); }
+
+        private string _name;
+        public string Name { get => _name; set => SetProperty(ref _name, value); }
+    }
+}
