@@ -72,7 +72,11 @@ namespace MaterialDesignThemes.Wpf
 
         public DialogHost()
         {
-            Loaded += (s, e) => LoadedHosts.Add(this);
+            Loaded += (s, e) =>
+            {
+                if (!LoadedHosts.Contains(this))
+                    LoadedHosts.Add(this);
+            };
             Unloaded += (s, e) => LoadedHosts.Remove(this);
         }
 

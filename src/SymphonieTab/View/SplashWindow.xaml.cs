@@ -9,7 +9,7 @@ namespace ZALDATIX.ERP.TabletApplication.View
         {
             InitializeComponent();
 
-            var viewModel = (SplashScreenViewModel)DataContext;
+            var viewModel = ((ViewModelLocator)Application.Current.Resources["Locator"]).SplashScreen;
             Closing += (sender, e) => viewModel.ClosingWindowCommand.Execute(e);
             viewModel.RequestCloseWindow += (reallyClose) =>
             {

@@ -17,8 +17,6 @@ namespace ZALDATIX.ERP.Model.DTO
     public class WorkerToEdit
     {
         public int Id { get; set; }
-        public string FirstName { get; set; }
-        public string LastName { get; set; }
     }
 
     public class ZoneToList
@@ -36,7 +34,6 @@ namespace ZALDATIX.ERP.Model.DTO
     public class ArticleToEdit
     {
         public int? Id { get; set; }
-        public string Name { get; set; }
     }
 
     public class ProviderToList
@@ -55,12 +52,9 @@ namespace ZALDATIX.ERP.Model.DTO
     public class TransactionToEdit
     {
         public int? Id { get; set; }
-        public string Code { get; set; }
-        public string Title { get; set; }
     }
 
     public class QuotationToList
     {
-        public int Id { get; set; }
     }
 }

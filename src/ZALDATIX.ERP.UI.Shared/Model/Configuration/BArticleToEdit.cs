@@ -4,8 +4,5 @@ namespace ZALDATIX.ERP.UI.Shared.Model.Configuration
     {
         private int? _id;
         public int? Id { get => _id; set => SetProperty(ref _id, value); }
-
-        private string _name;
-        public string Name { get => _name; set => SetProperty(ref _name, value); }
     }
 }
