@@ -264,18 +264,15 @@ namespace ErpServices
         {
             lock (_data)
             {
-                var stored = quotation.Id == null ? null : _data.ExpenseReports.FirstOrDefault(e => e.Report.Id == quotation.Id);
-                if (stored == null)
+                if (quotation.Id == null)
                 {
-                    quotation.Id = quotation.Id ?? _data.NewId();
+                    quotation.Id = _data.NewId();
                     _data.ExpenseReports.Add(new ExpenseReport { Report = quotation });
-                }
-                else if (stored.IsChecked || stored.IsExported)
-                {
-                    throw new FaultException("A checked or exported expense report cannot be changed.");
                 }
                 else
                 {
+                    var stored = _data.ExpenseReports.FirstOrDefault(e => e.Report.Id == quotation.Id)
+                        ?? throw new FaultException($"No expense report has the id {quotation.Id}.");
                     stored.Report = quotation;
                 }
                 return quotation.Id;
@@ -285,7 +282,7 @@ namespace ErpServices
         public void ExpenseReport_Delete(int quotationId)
         {
             lock (_data)
-                _data.ExpenseReports.RemoveAll(e => e.Report.Id == quotationId && !e.IsChecked && !e.IsExported);
+                _data.ExpenseReports.RemoveAll(e => e.Report.Id == quotationId);
         }
 
         #endregion

@@ -7,15 +7,12 @@ namespace ZALDATIX.ERP.Core.Helpers
     public static class ExtractErrorHelper
     {
         /// <summary>
-        /// Reads the messages of a business fault received by the screen named source.
+        /// Reads the messages of a business fault and whether the request may be synchronized later.
         /// </summary>
         public static List<string> LoadErrors(BusinessFault fault, string source, out bool synchronizable)
         {
             synchronizable = fault?.Synchronizable ?? false;
-            return fault?.Errors?
-                .Where(e => !string.IsNullOrWhiteSpace(e))
-                .ToList()
-                ?? new List<string>();
+            return fault?.Errors?.ToList() ?? new List<string>();
         }
     }
 }

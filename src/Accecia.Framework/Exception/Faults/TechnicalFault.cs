@@ -8,7 +8,5 @@ namespace Accecia.Framework.Exception.Faults
     [DataContract(Namespace = "http://accecia.contracts/")]
     public class TechnicalFault
     {
-        [DataMember]
-        public string Message { get; set; }
     }
 }
