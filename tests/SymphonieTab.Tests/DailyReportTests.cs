@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Xunit;
 using ZALDATIX.ERP.Model.DTO;
 using ZALDATIX.ERP.TabletApplication.ViewModel;
-using ZALDATIX.ERP.UI.Shared.Model;
 using ZALDATIX.ERP.UI.Shared.Model.Construction;
 
 namespace SymphonieTab.Tests
@@ -84,20 +84,31 @@ namespace SymphonieTab.Tests
         }
 
         [Fact]
-        public void Save_and_next_moves_to_the_next_report_then_to_a_new_one_after_the_last()
+        public async Task Save_and_next_moves_to_the_next_report_then_to_a_new_one_after_the_last()
         {
             var first = new BConstructionReportStaffToEdit { ReportId = 1, InputDate = Day, Hours = 8 };
             var last = new BConstructionReportStaffToEdit { ReportId = 2, InputDate = Day, Hours = 7 };
             var vm = new DailyReportStaffEditViewModel(Day, Construction, new List<BConstructionReportStaffToEdit> { first, last }, null, null, first);
 
             vm.SaveAndNextCommand.Execute(first);
-            Assert.Same(last, vm.ItemToEdit);
+            Assert.Same(last, await NextItemToEditAsync(vm, first));
 
             vm.SaveAndNextCommand.Execute(last);
+            await NextItemToEditAsync(vm, last);
             Assert.Equal(3, vm.Items.Count);
             Assert.Same(vm.Items[2], vm.ItemToEdit);
             Assert.Null(vm.ItemToEdit.ReportId);
             Assert.Equal(100, vm.ItemToEdit.TransactionId);
+        }
+
+        private static async Task<BConstructionReportStaffToEdit> NextItemToEditAsync(DailyReportStaffEditViewModel vm, BConstructionReportStaffToEdit current)
+        {
+            for (var waited = 0; (vm.ItemToEdit == current || vm.ItemToEdit is null) && waited < 30000; waited += 50)
+            {
+                await Task.Delay(50);
+            }
+
+            return vm.ItemToEdit;
         }
     }
 }

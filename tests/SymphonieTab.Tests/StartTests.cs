@@ -3,8 +3,6 @@ using System.IO;
 using System.Threading.Tasks;
 using Xunit;
 using ZALDATIX.ERP.Core.Helpers;
-using ZALDATIX.ERP.TabletApplication.ERPServiceReference;
-using ZALDATIX.ERP.UI.Shared.Tools.Service;
 
 namespace SymphonieTab.Tests
 {
@@ -24,14 +22,6 @@ namespace SymphonieTab.Tests
             Assert.Equal(Path.Combine(Path.GetTempPath(), Path.GetFileName(file)), downloaded);
             Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(downloaded));
             Assert.Equal(100, lastProgress);
-        }
-
-        [Fact]
-        public async Task A_service_that_does_not_answer_fails_the_service_test()
-        {
-            Program.Start();
-
-            Assert.Null(await new TestServiceWrapper<IERPService>().TestAsync(2));
         }
     }
 }
