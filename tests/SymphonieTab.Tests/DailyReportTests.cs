@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.ServiceModel;
 using System.Threading.Tasks;
+using Accecia.Framework.Exception.Faults;
 using Xunit;
 using ZALDATIX.ERP.Model.DTO;
 using ZALDATIX.ERP.TabletApplication.ViewModel;
 using ZALDATIX.ERP.UI.Shared.Model.Construction;
+using ZALDATIX.ERP.UI.Shared.Model.Studies;
 
 namespace SymphonieTab.Tests
 {
@@ -86,6 +90,7 @@ namespace SymphonieTab.Tests
         [Fact]
         public async Task Save_and_next_moves_to_the_next_report_then_to_a_new_one_after_the_last()
         {
+            Program.Erp.Value = new ErpAnswers();
             var first = new BConstructionReportStaffToEdit { ReportId = 1, InputDate = Day, Hours = 8 };
             var last = new BConstructionReportStaffToEdit { ReportId = 2, InputDate = Day, Hours = 7 };
             var vm = new DailyReportStaffEditViewModel(Day, Construction, new List<BConstructionReportStaffToEdit> { first, last }, null, null, first);
@@ -99,6 +104,53 @@ namespace SymphonieTab.Tests
             Assert.Same(vm.Items[2], vm.ItemToEdit);
             Assert.Null(vm.ItemToEdit.ReportId);
             Assert.Equal(100, vm.ItemToEdit.TransactionId);
+        }
+
+        [Fact]
+        public void A_report_whose_save_is_refused_stays_in_its_dialog_and_the_refusal_reaches_the_screen()
+        {
+            Program.Erp.Value = new ErpAnswers { RefuseSaves = true };
+            var staff = new BConstructionReportStaffToEdit { InputDate = Day, Hours = 8 };
+            var staffVm = new DailyReportStaffEditViewModel(Day, Construction, new List<BConstructionReportStaffToEdit> { staff }, null, null, staff);
+            var equipmentVm = new DailyReportEquipmentEditViewModel(Day, Construction, null, new List<ArticleToList>(), new List<ProviderToList>());
+            var equipment = equipmentVm.ItemToEdit;
+            equipment.Duration = 8;
+            equipment.Quantity = 1;
+            var supplyVm = new DailyReportSupplyEditViewModel(Day, Construction, null, new List<ArticleToList>(), new List<ProviderToList>());
+            var supply = supplyVm.ItemToEdit;
+
+            Assert.IsType<FaultException<BusinessFault>>(Dispatcher.Run(() => staffVm.SaveAndNextCommand.Execute(staff)));
+            Assert.IsType<FaultException<BusinessFault>>(Dispatcher.Run(() => equipmentVm.SaveAndNextCommand.Execute(equipment)));
+            Assert.IsType<FaultException<BusinessFault>>(Dispatcher.Run(() => supplyVm.SaveAndNextCommand.Execute(supply)));
+
+            Assert.Same(staff, Assert.Single(staffVm.Items));
+            Assert.Same(staff, staffVm.ItemToEdit);
+            Assert.Same(equipment, Assert.Single(equipmentVm.Items));
+            Assert.Same(equipment, equipmentVm.ItemToEdit);
+            Assert.Same(supply, Assert.Single(supplyVm.Items));
+            Assert.Same(supply, supplyVm.ItemToEdit);
+        }
+
+        [Fact]
+        public void A_day_chosen_while_the_time_tracker_still_waits_for_the_previous_one_shows_each_worker_once()
+        {
+            var server = new TaskCompletionSource<bool>();
+            var erp = new ErpAnswers { Gate = server.Task };
+            erp.Workers.Add(new WorkerToList { Id = 1, FirstName = "Jean", LastName = "Dupont" });
+            erp.Workers.Add(new WorkerToList { Id = 3, FirstName = "Luc", LastName = "Bernard" });
+            erp.Staff.Add(new ConstructionReportStaffToEdit { ReportId = 1, TransactionId = 100, InputDate = Day, WorkerId = 1, Hours = 8 });
+            Program.Erp.Value = erp;
+            TimeTrackerViewModel vm = null;
+
+            Assert.Null(Dispatcher.Run(() =>
+            {
+                vm = new TimeTrackerViewModel(new BTransactionToList { Id = 100 });
+                vm.InputDate = Day;
+                server.SetResult(true);
+            }));
+
+            Assert.Equal(new int?[] { 1, 3 }, vm.TimeTracks.Select(t => t.WorkerId).OrderBy(id => id));
+            Assert.Equal(8m, vm.TimeTracks.Single(t => t.WorkerId == 1).Hours);
         }
 
         private static async Task<BConstructionReportStaffToEdit> NextItemToEditAsync(DailyReportStaffEditViewModel vm, BConstructionReportStaffToEdit current)

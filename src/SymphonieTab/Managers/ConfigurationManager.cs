@@ -75,6 +75,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             catch (System.Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
+                throw;
             }
         }
 
@@ -87,6 +88,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             catch (System.Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
+                throw;
             }
         }
 

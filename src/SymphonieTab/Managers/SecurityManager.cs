@@ -55,19 +55,20 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             }
         }
 
-        internal async Task UpdatePasswordAsync(int userId, string password)
+        internal async Task<bool> UpdatePasswordAsync(int userId, string password)
         {
             try
             {
                 var publicKey = await _securityService.ExecuteAsync(service => service.GetServerPublicKeyAsync());
 
                 Credentials credentials = CreateCredentials(publicKey, string.Empty, string.Empty, password);
-                await _securityService.ExecuteAsync(service => service.UpdatePasswordAsync(userId, credentials, publicKey));
+                return await _securityService.ExecuteAsync(service => service.UpdatePasswordAsync(userId, credentials, publicKey));
             }
             catch (System.Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
             }
+            return false;
         }
 
         internal async Task<string> IsUpToDateAsync()

@@ -95,6 +95,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             catch (Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
+                throw;
             }
         }
         internal async Task Worker_AddInTransactionAsync(int workerId, int transactionId)
@@ -106,6 +107,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             catch (Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
+                throw;
             }
         }
         internal async Task Worker_ActivateAsync(int id)
@@ -117,6 +119,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             catch (Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
+                throw;
             }
         }
 
@@ -151,6 +154,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             catch (Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
+                throw;
             }
         }
 
@@ -166,6 +170,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             catch (Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
+                throw;
             }
         }
                 
@@ -178,6 +183,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             catch (Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
+                throw;
             }
         }
 
@@ -216,6 +222,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             catch (Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
+                throw;
             }
         }
 
@@ -231,6 +238,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             catch (Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
+                throw;
             }
         }
 
@@ -243,6 +251,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             catch (Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
+                throw;
             }
         }
 
@@ -273,6 +282,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             catch (Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
+                throw;
             }
         }
 
@@ -288,6 +298,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             catch (Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
+                throw;
             }
         }
 
@@ -300,6 +311,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             catch (Exception ex)
             {
                 ViewModelLocator.Log.Error(ex.Message, ex.InnerException ?? ex);
+                throw;
             }
         }
 

@@ -88,11 +88,15 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             return await _workerManager.Worker_SelectAsync(filter, true, null);
         }
 
+        private Guid _lastRefreshToken;
+
         internal override async Task RefreshAsync()
         {
             this.IsBusy = true;
             TimeTracks.Clear();
 
+            _lastRefreshToken = Guid.NewGuid();
+            Guid currentRefreshToken = _lastRefreshToken;
             var results = await _workerManager.Worker_SelectAsync(null, InputDate >= DateTime.Today, Transaction?.Id);
             var treackers = await _workerManager.ConstructionReportStaff_SelectAsync(new ConstructionReportStaff_SelectRequest()
             {
@@ -100,6 +104,9 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
                 InputDateEnd = InputDate,
                 TransactionId = Transaction.Id
             });
+
+            if (_lastRefreshToken != currentRefreshToken)
+                return;
 
             foreach (var item in treackers)
             {

@@ -39,7 +39,12 @@ public class ViewModelLocator
         XmlConfigurator.Configure();
         try
         {
-            Settings.Default.Upgrade();
+            if (Settings.Default.UpgradeRequired)
+            {
+                Settings.Default.Upgrade();
+                Settings.Default.UpgradeRequired = false;
+                Settings.Default.Save();
+            }
         }
         catch
         {

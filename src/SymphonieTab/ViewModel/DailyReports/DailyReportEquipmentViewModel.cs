@@ -230,7 +230,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
                 new ZALDATIX.ERP.Model.Service.ConstructionReportEquipment_SelectRequest()
                 {
                     TransactionId = this._construction.TransactionId,
-                    InputDateBegin = this._inputDate.AddDays(-2),
+                    InputDateBegin = this._inputDate.AddDays(-3),
                     InputDateEnd = this._inputDate.AddDays(-1)
                 });
 

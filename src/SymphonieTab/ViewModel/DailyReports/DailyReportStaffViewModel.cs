@@ -138,7 +138,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             var lastreports = await _workerManager.ConstructionReportStaff_SelectAsync(new ConstructionReportStaff_SelectRequest()
             {
                 TransactionId = _construction.TransactionId,
-                InputDateBegin = _inputDate.AddDays(-2),
+                InputDateBegin = _inputDate.AddDays(-3),
                 InputDateEnd = _inputDate.AddDays(-1)
             });
 

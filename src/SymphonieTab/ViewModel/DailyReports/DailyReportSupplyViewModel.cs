@@ -200,7 +200,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             {
                 TransactionId = _construction.TransactionId,
 
-                InputDateBegin = _inputDate.AddDays(-2),
+                InputDateBegin = _inputDate.AddDays(-3),
                 InputDateEnd = _inputDate.AddDays(-1),
             });
 
