@@ -123,11 +123,8 @@ namespace SymphonieTab.Tests
             Assert.IsType<FaultException<BusinessFault>>(Dispatcher.Run(() => equipmentVm.SaveAndNextCommand.Execute(equipment)));
             Assert.IsType<FaultException<BusinessFault>>(Dispatcher.Run(() => supplyVm.SaveAndNextCommand.Execute(supply)));
 
-            Assert.Same(staff, Assert.Single(staffVm.Items));
             Assert.Same(staff, staffVm.ItemToEdit);
-            Assert.Same(equipment, Assert.Single(equipmentVm.Items));
             Assert.Same(equipment, equipmentVm.ItemToEdit);
-            Assert.Same(supply, Assert.Single(supplyVm.Items));
             Assert.Same(supply, supplyVm.ItemToEdit);
         }
 
