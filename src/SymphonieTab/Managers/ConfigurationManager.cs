@@ -36,12 +36,12 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             return null;
         }
 
-        internal async Task<BArticleToEdit> Article_GetForEditAsync(int userId)
+        internal async Task<BArticleToEdit> Article_GetForEditAsync(int id)
         {
             try
             {
-                var dtoMethod = await _erpService.ExecuteAsync(service => service.Article_GetForEditAsync(userId));
-                return AutoMapperConfiguration.Mapper.Map<BArticleToEdit>(dtoMethod);
+                var getResult = await _erpService.ExecuteAsync(service => service.Article_GetForEditAsync(id));
+                return AutoMapperConfiguration.Mapper.Map<BArticleToEdit>(getResult);
             }
             catch (System.Exception ex)
             {
@@ -50,13 +50,13 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             return null;
         }
 
-        internal async Task<int?> Article_EditAsync(BArticleToEdit user)
+        internal async Task<int?> Article_EditAsync(BArticleToEdit article)
         {
             try
             {
-                var mappedRequest = AutoMapperConfiguration.Mapper.Map<ArticleToEdit>(user);
+                var mappedRequest = AutoMapperConfiguration.Mapper.Map<ArticleToEdit>(article);
                 var result = await _erpService.ExecuteAsync(service => service.Article_EditAsync(mappedRequest));
-                user.Id = result;
+                article.Id = result;
                 return result;
             }
             catch (System.Exception ex)

@@ -44,8 +44,8 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
                 else
                 {
                     UserManager.Disconnect();
-                    string str = string.IsNullOrWhiteSpace(password) ? "NULL" : "password";
-                    ViewModelLocator.Log.Warn($"Authentication failed for user ({signInResult.FailReason}) : \nUserName: {userName}\nPassword: {str}");
+                    string loggedPassword = string.IsNullOrWhiteSpace(password) ? "NULL" : "password";
+                    ViewModelLocator.Log.Warn($"Authentication failed for user ({signInResult.FailReason}) : \nUserName: {userName}\nPassword: {loggedPassword}");
                 }
             }
             catch (System.Exception ex)
@@ -73,8 +73,8 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
 
         internal async Task<string> IsUpToDateAsync()
         {
-            var assembly = Assembly.GetExecutingAssembly().GetName();
-            return await _securityService.ExecuteAsync(service => service.IsUpToDateAsync(assembly.Name, assembly.Version));
+            var assemblyName = Assembly.GetExecutingAssembly().GetName();
+            return await _securityService.ExecuteAsync(service => service.IsUpToDateAsync(assemblyName.Name, assemblyName.Version));
         }
 
         private Credentials CreateCredentials(string publicServerKey, string sid, string userName, string password)

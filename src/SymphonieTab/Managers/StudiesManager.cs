@@ -140,11 +140,11 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             }
             return null;
         }
-        public async Task<BTransactionToEdit> GetTransactionToEditAsync(int quotationId)
+        public async Task<BTransactionToEdit> GetTransactionToEditAsync(int transactionId)
         {
             try
             {
-                var selectResult = await _erpService.ExecuteAsync(service => service.Transaction_GetForEditAsync(quotationId));
+                var selectResult = await _erpService.ExecuteAsync(service => service.Transaction_GetForEditAsync(transactionId));
                 return AutoMapperConfiguration.Mapper.Map<BTransactionToEdit>(selectResult);
             }
             catch (FaultException<Accecia.Framework.Exception.Faults.BusinessFault>) { throw; }

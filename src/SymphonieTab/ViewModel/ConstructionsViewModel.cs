@@ -57,9 +57,9 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
 
             Transactions?.Clear();
 
-            var ManagerAccountID = 4; // default manager ID
+            var states = 4; // constructions in progress
 
-            var transactions = await _studiesManager.Construction_SelectAsync(Filter, ManagerAccountID);
+            var transactions = await _studiesManager.Construction_SelectAsync(Filter, states);
 
             if (transactions != null)
                 Transactions = new ObservableCollection<BConstructionToList>(transactions);

@@ -112,7 +112,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         }
 
         private RelayCommand<ExpenseReportToList> _editCommand;
-        public RelayCommand<ExpenseReportToList> EditCommand => _editCommand = _editCommand ?? new RelayCommand<ExpenseReportToList>(async (edit) => { await EditAsync(edit); });
+        public RelayCommand<ExpenseReportToList> EditCommand => _editCommand = _editCommand ?? new RelayCommand<ExpenseReportToList>(async (item) => { await EditAsync(item); });
 
         private bool CanEdit(ExpenseReportToList item)
         {
@@ -125,11 +125,11 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         {
             if (CanEdit(item))
             {
-                BExpenseReportToEdit border = null;
+                BExpenseReportToEdit itemToEdit = null;
                 if (item != null)
-                    border = await _workerManager.ExpenseReport_GetForEditAsync(item.Id);
+                    itemToEdit = await _workerManager.ExpenseReport_GetForEditAsync(item.Id);
 
-                var viewModel = new ExpenseReportEditViewModel(Categories, Construction, border);
+                var viewModel = new ExpenseReportEditViewModel(Categories, Construction, itemToEdit);
 
                 await ShowDialogAsync(viewModel);
 
@@ -138,7 +138,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         }
 
         private RelayCommand<ExpenseReportToList> _deleteCommand;
-        public RelayCommand<ExpenseReportToList> DeleteCommand => _deleteCommand = _deleteCommand ?? new RelayCommand<ExpenseReportToList>(async (delete) => { await DeleteAsync(delete); });
+        public RelayCommand<ExpenseReportToList> DeleteCommand => _deleteCommand = _deleteCommand ?? new RelayCommand<ExpenseReportToList>(async (item) => { await DeleteAsync(item); });
         private bool CanDelete(ExpenseReportToList item)
         {
             return item != null
@@ -157,8 +157,8 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             }
         }
 
-        private RelayCommand<int> goToOpenDayCommand;
-        public RelayCommand<int> GoToOpenDayCommand => goToOpenDayCommand ?? (goToOpenDayCommand = new (GoToOpenDay, CanGoToOpenDay));
+        private RelayCommand<int> _goToOpenDayCommand;
+        public RelayCommand<int> GoToOpenDayCommand => _goToOpenDayCommand ?? (_goToOpenDayCommand = new (GoToOpenDay, CanGoToOpenDay));
         private bool CanGoToOpenDay(int step) => true;
         private void GoToOpenDay(int step)
         {

@@ -47,7 +47,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         public string UserFullName => UserManager.FirstName + " " + UserManager.LastName?.ToUpper();
         #endregion
 
-        #region Construtor
+        #region Constructor
         public MainViewModel()
         {
             MenuItemsList = new List<MenuItem>

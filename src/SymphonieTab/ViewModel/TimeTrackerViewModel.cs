@@ -97,8 +97,8 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
 
             _lastRefreshToken = Guid.NewGuid();
             Guid currentRefreshToken = _lastRefreshToken;
-            var results = await _workerManager.Worker_SelectAsync(null, InputDate >= DateTime.Today, Transaction?.Id);
-            var treackers = await _workerManager.ConstructionReportStaff_SelectAsync(new ConstructionReportStaff_SelectRequest()
+            var workers = await _workerManager.Worker_SelectAsync(null, InputDate >= DateTime.Today, Transaction?.Id);
+            var trackers = await _workerManager.ConstructionReportStaff_SelectAsync(new ConstructionReportStaff_SelectRequest()
             {
                 InputDateBegin = InputDate,
                 InputDateEnd = InputDate,
@@ -108,21 +108,21 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             if (_lastRefreshToken != currentRefreshToken)
                 return;
 
-            foreach (var item in treackers)
+            foreach (var item in trackers)
             {
                 TimeTracks.Add(item);
             }
 
-            if (results != null)
-                foreach (var worker in results)
+            if (workers != null)
+                foreach (var worker in workers)
                 {
-                    var timetrack = treackers?.FirstOrDefault(o => o.WorkerId == worker.Id);
-                    if (timetrack == null)
+                    var timeTrack = trackers?.FirstOrDefault(o => o.WorkerId == worker.Id);
+                    if (timeTrack == null)
                     {
-                        timetrack = new BConstructionReportStaffToEdit { InputDate=InputDate };
-                        timetrack.SetTransaction(Transaction);
-                        timetrack.SetWorker(worker);
-                        TimeTracks.Add(timetrack);
+                        timeTrack = new BConstructionReportStaffToEdit { InputDate=InputDate };
+                        timeTrack.SetTransaction(Transaction);
+                        timeTrack.SetWorker(worker);
+                        TimeTracks.Add(timeTrack);
                     }
                 }
 

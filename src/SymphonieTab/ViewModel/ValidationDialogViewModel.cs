@@ -14,8 +14,8 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         public string YesLabel { get; private set; }
         public string NoLabel { get; private set; }
 
-        private string _confirmtext;
-        public string ConfirmText { get { return _confirmtext; } set { SetProperty(ref _confirmtext, value); ValidateCommand.NotifyCanExecuteChanged(); } }
+        private string _confirmText;
+        public string ConfirmText { get { return _confirmText; } set { SetProperty(ref _confirmText, value); ValidateCommand.NotifyCanExecuteChanged(); } }
         private bool _isCaseSensitive;
         public bool IsCaseSensitive { get { return _isCaseSensitive; } set { SetProperty(ref _isCaseSensitive, value); } }
 

@@ -26,7 +26,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         private RelayCommand<BConstructionReportEquipmentToEdit> _saveAndNextCommand;
         private RelayCommand<BConstructionReportEquipmentToEdit> _saveAndCloseCommand;
 
-        private RelayCommand cancelCommand;
+        private RelayCommand _cancelCommand;
         private RelayCommand _closeCommand;
 
         public ObservableCollection<BConstructionReportEquipmentToEdit> Items
@@ -168,8 +168,8 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         {
             get
             {
-                return cancelCommand
-                    ?? (cancelCommand = new RelayCommand(() => { Close(null); }));
+                return _cancelCommand
+                    ?? (_cancelCommand = new RelayCommand(() => { Close(null); }));
             }
         }
 

@@ -170,7 +170,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
                 return _editCommand
                     ??
                     (_editCommand = new RelayCommand<BConstructionReportEquipmentToEdit>(
-                        async (timeTrack) => await EditAsync(timeTrack)));
+                        async (item) => await EditAsync(item)));
             }
         }
 
@@ -194,7 +194,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
                 return _deleteCommand
                     ??
                     (_deleteCommand = new RelayCommand<BConstructionReportEquipmentToEdit>(
-                        async (timeTrack) => await DeleteAsync(timeTrack)));
+                        async (item) => await DeleteAsync(item)));
             }
         }
 

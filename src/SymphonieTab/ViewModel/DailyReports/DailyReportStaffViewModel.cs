@@ -103,7 +103,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         #region EditCommand
 
         private RelayCommand<BConstructionReportStaffToEdit> _editCommand;
-        public RelayCommand<BConstructionReportStaffToEdit> EditCommand => _editCommand ?? (_editCommand = new RelayCommand<BConstructionReportStaffToEdit>(async timeTrack => await EditAsync(timeTrack)));
+        public RelayCommand<BConstructionReportStaffToEdit> EditCommand => _editCommand ?? (_editCommand = new RelayCommand<BConstructionReportStaffToEdit>(async item => await EditAsync(item)));
         private async Task EditAsync(BConstructionReportStaffToEdit item)
         {
             var vm = new DailyReportStaffEditViewModel(InputDate, Construction, Items?.ToList(), Workers, Zones, item);
@@ -116,7 +116,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         #region DeleteCommand
 
         private RelayCommand<BConstructionReportStaffToEdit> _deleteCommand;
-        public RelayCommand<BConstructionReportStaffToEdit> DeleteCommand => _deleteCommand ?? (_deleteCommand = new RelayCommand<BConstructionReportStaffToEdit>(async timeTrack => await DeleteAsync(timeTrack)));
+        public RelayCommand<BConstructionReportStaffToEdit> DeleteCommand => _deleteCommand ?? (_deleteCommand = new RelayCommand<BConstructionReportStaffToEdit>(async item => await DeleteAsync(item)));
         private async Task DeleteAsync(BConstructionReportStaffToEdit item)
         {
             this.IsBusy = true;
@@ -135,19 +135,19 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         public RelayCommand CopyFromLastReportCommand => _copyFromLastReportCommand ?? (_copyFromLastReportCommand = new RelayCommand(async () => await CopyFromLastReportAsync()));
         private async Task CopyFromLastReportAsync()
         {
-            var lastreports = await _workerManager.ConstructionReportStaff_SelectAsync(new ConstructionReportStaff_SelectRequest()
+            var lastReports = await _workerManager.ConstructionReportStaff_SelectAsync(new ConstructionReportStaff_SelectRequest()
             {
                 TransactionId = _construction.TransactionId,
                 InputDateBegin = _inputDate.AddDays(-3),
                 InputDateEnd = _inputDate.AddDays(-1)
             });
 
-            if (lastreports != null && lastreports.Any())
+            if (lastReports != null && lastReports.Any())
             {
-                var refDate = lastreports.Max(t => t.InputDate);
-                lastreports = lastreports.Where(t => t.InputDate == refDate);
+                var refDate = lastReports.Max(t => t.InputDate);
+                lastReports = lastReports.Where(t => t.InputDate == refDate);
 
-                foreach (var item in lastreports)
+                foreach (var item in lastReports)
                 {
                     item.ReportId = null;
                     item.InputDate = InputDate;

@@ -141,9 +141,9 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             get
             {
                 return _editCommand ?? (_editCommand = new RelayCommand<BConstructionReportSupplyToEdit>(
-                async (timeTrack) =>
+                async (item) =>
                 {
-                    await EditAsync(timeTrack);
+                    await EditAsync(item);
                 }));
             }
         }
@@ -164,9 +164,9 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             get
             {
                 return _deleteCommand ?? (_deleteCommand = new RelayCommand<BConstructionReportSupplyToEdit>(
-                async (timeTrack) =>
+                async (item) =>
                 {
-                    await DeleteAsync(timeTrack);
+                    await DeleteAsync(item);
                 }));
             }
         }
