@@ -32,7 +32,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
 
         #region Worker
 
-        internal async Task<IEnumerable<ZALDATIX.ERP.Model.DTO.WorkerToList>> Worker_SelectAsync(string searchFilter, bool onlyActiveWorkers, int? transactionId = null)
+        internal async Task<IEnumerable<WorkerToList>> Worker_SelectAsync(string searchFilter, bool onlyActiveWorkers, int? transactionId = null)
         {
             var req = new Worker_SelectRequest()
             {
@@ -58,8 +58,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             try
             {
                 var res = await _erpService.ExecuteAsync((service) => service.Worker_GetForEditAsync(id));
-                var map = AutoMapperConfiguration.Mapper.Map<BWorkerToEdit>(res);
-                return map;
+                return AutoMapperConfiguration.Mapper.Map<BWorkerToEdit>(res);
             }
             catch(Exception ex)
             {
@@ -75,7 +74,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             {
                 var mappedRequest = AutoMapperConfiguration.Mapper.Map<WorkerToEdit>(worker);
                 int? res = await _erpService.ExecuteAsync((service) => service.Worker_EditAsync(mappedRequest));
-                if(res != null && res.HasValue)
+                if (res.HasValue)
                     worker.Id = res.Value;
 
                 return worker;
@@ -133,8 +132,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             try
             {
                 var report = await _erpService.ExecuteAsync((service) => service.ConstructionReportStaff_SelectAsync(req));
-                var reportMapped = AutoMapperConfiguration.Mapper.Map<IEnumerable<BConstructionReportStaffToEdit>>(report);
-                return reportMapped;
+                return AutoMapperConfiguration.Mapper.Map<IEnumerable<BConstructionReportStaffToEdit>>(report);
             }
             catch (Exception ex)
             {
@@ -193,8 +191,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             try
             {
                 var report = await _erpService.ExecuteAsync((service) => service.ConstructionReportEquipment_SelectAsync(req));
-                var reportMapped = AutoMapperConfiguration.Mapper.Map<IEnumerable<BConstructionReportEquipmentToEdit>>(report);
-                return reportMapped;
+                return AutoMapperConfiguration.Mapper.Map<IEnumerable<BConstructionReportEquipmentToEdit>>(report);
             }
             catch (Exception ex)
             {
@@ -261,8 +258,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             try
             {
                 var report = await _erpService.ExecuteAsync((service) => service.ConstructionReportSupply_SelectAsync(req));
-                var reportMapped = AutoMapperConfiguration.Mapper.Map<IEnumerable<BConstructionReportSupplyToEdit>>(report);
-                return reportMapped;
+                return AutoMapperConfiguration.Mapper.Map<IEnumerable<BConstructionReportSupplyToEdit>>(report);
             }
             catch (Exception ex)
             {
@@ -339,8 +335,7 @@ namespace ZALDATIX.ERP.TabletApplication.Managers
             try
             {
                 var res = await _erpService.ExecuteAsync((service) => service.ExpenseReport_GetForEditAsync(id));
-                var map = AutoMapperConfiguration.Mapper.Map<BExpenseReportToEdit>(res);
-                return map;
+                return AutoMapperConfiguration.Mapper.Map<BExpenseReportToEdit>(res);
             }
             catch (FaultException<Accecia.Framework.Exception.Faults.BusinessFault>)
             {

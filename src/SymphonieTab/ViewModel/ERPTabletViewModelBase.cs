@@ -38,8 +38,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         /// <returns></returns>
         public List<string> LoadErrors(FaultException<BusinessFault> faultException)
         {
-            bool synchronizable;
-            return ExtractErrorHelper.LoadErrors(faultException.Detail, this.GetType().Name, out synchronizable);
+            return ExtractErrorHelper.LoadErrors(faultException.Detail, this.GetType().Name, out _);
         }
 
         #region Refresh
@@ -61,7 +60,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         {
             foreach (Window window in Application.Current.Windows)
             {
-                if (window.DataContext == (object)this)
+                if (window.DataContext == this)
                 {
                     window.Close();
                 }

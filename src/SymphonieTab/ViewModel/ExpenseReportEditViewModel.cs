@@ -147,7 +147,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             {
                 this.ItemToEdit = new BExpenseReportToEdit()
                 {
-                    CompanyId = ZALDATIX.ERP.TabletApplication.Managers.UserManager.CompanyId,
+                    CompanyId = UserManager.CompanyId,
                     TransactionId = Transaction?.TransactionId,
                     TransactionCode = Transaction?.Code,
                     TransactionTitle = Transaction?.Title,
@@ -160,12 +160,12 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
 
             if (ItemToEdit.WorkerId == null)
             {
-                ItemToEdit.WorkerId = Managers.UserManager.WorkerId.Value;
+                ItemToEdit.WorkerId = UserManager.WorkerId.Value;
             }
 
             if (ItemToEdit.WorkerUserId == null)
             {
-                ItemToEdit.WorkerUserId = Managers.UserManager.UserId.Value;
+                ItemToEdit.WorkerUserId = UserManager.UserId.Value;
             }
 
             ItemToEdit.PropertyChanged += ItemToEdit_PropertyChanged;
@@ -185,9 +185,9 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         {
             return (ItemToEdit is not null)
                 &&
-                (ItemToEdit.WorkerId.HasValue && ItemToEdit.WorkerId == Managers.UserManager.WorkerId)
+                (ItemToEdit.WorkerId.HasValue && ItemToEdit.WorkerId == UserManager.WorkerId)
                 &&
-                (ItemToEdit.WorkerUserId == Managers.UserManager.UserId)
+                (ItemToEdit.WorkerUserId == UserManager.UserId)
                 &&
                 (ItemToEdit.AmountHT.HasValue && ItemToEdit.AmountHT > 0)
                 &&
@@ -218,7 +218,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             {
                 SaveCommand?.NotifyCanExecuteChanged();
 
-                ItemToEdit.InputUserId = ZALDATIX.ERP.TabletApplication.Managers.UserManager.UserId;
+                ItemToEdit.InputUserId = UserManager.UserId;
 
                 int? id = await _workerManager.ExpenseReport_EditAsync(ItemToEdit);
                 if (id.HasValue)
@@ -227,7 +227,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
 
                     // Notify change to parent object
                     WeakReferenceMessenger.Default.Send(
-                        new RequestRefreshMessage(UI.Shared.Messages.ObjectType.Construction_ExpenseReport));
+                        new RequestRefreshMessage(ObjectType.Construction_ExpenseReport));
 
                     if (!stay)
                     {

@@ -129,7 +129,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             });
 
             if (!results.All(b => b))
-                throw new Exception($"Failed tesing all services !");
+                throw new Exception("Failed testing all services !");
         }
 
         private async Task<bool> TestServiceAsync<TService>(int nbRetries = 1)
@@ -156,7 +156,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             IsLoading = false;
             IsUpdating = true;
             Progress = 0;
-            Message = $"Une nouvelle version de l'application va être téléchargée !";
+            Message = "Une nouvelle version de l'application va être téléchargée !";
             await Task.Delay(2500);
 
             var updateFileDownload = await FileHelper.DownloadFileInTemporaryFolderAsync(updateFileUri, UpdateFileDownloadProgressChanged);

@@ -155,10 +155,10 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             if (edit == null)
                 return false;
 
-            if (edit.Rented&&string.IsNullOrEmpty(edit?.DocRef))
+            if (edit.Rented && string.IsNullOrEmpty(edit.DocRef))
                 return false;
 
-            if (edit != null && edit.Duration != null && edit != null && edit.Quantity != null && (edit.Rented ==false || (edit != null && edit.UnitPrice != null))&& (edit != null && (edit.Rented ==false || edit.Amount != null)))
+            if (edit.Duration != null && edit.Quantity != null && (!edit.Rented || edit.UnitPrice != null) && (!edit.Rented || edit.Amount != null))
                     return true;
            
             return false;

@@ -8,6 +8,7 @@ using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using CommunityToolkit.Mvvm.Messaging.Messages;
 using ZALDATIX.ERP.Model.DTO;
+using ZALDATIX.ERP.Model.Service;
 using ZALDATIX.ERP.TabletApplication.Managers;
 using ZALDATIX.ERP.UI.Shared.Messages;
 using ZALDATIX.ERP.UI.Shared.Model;
@@ -106,9 +107,9 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             Guid currentRefreshToken = _lastRefreshToken;
 
             Articles = (await _configurationManager.Article_SelectAsync(
-                new ZALDATIX.ERP.Model.Service.Article_SelectRequest()
+                new Article_SelectRequest()
                 {
-                    OnlyActives = InputDate >= DateTime.Today ? true : false,
+                    OnlyActives = InputDate >= DateTime.Today,
                     Categories = 1
                 }))
                 ?.OrderBy(o => o.Name)
@@ -117,14 +118,14 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
                 new List<ArticleToList>();
 
             Providers = (await _configurationManager.Provider_SelectAsync(
-                new ZALDATIX.ERP.Model.Service.Provider_SelectRequest()))
+                new Provider_SelectRequest()))
                 ?.OrderBy(o => o.Name)
                 ?.ToList()
                 ??
                 new List<ProviderToList>();
 
             var items = await _workerManager.ConstructionReportEquipment_SelectAsync(
-                new ZALDATIX.ERP.Model.Service.ConstructionReportEquipment_SelectRequest()
+                new ConstructionReportEquipment_SelectRequest()
                 {
                     InputDateBegin = this.InputDate,
                     InputDateEnd = this.InputDate,
@@ -227,7 +228,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         private async Task CopyFromLastReportAsync()
         {
             var refReports = await _workerManager.ConstructionReportEquipment_SelectAsync(
-                new ZALDATIX.ERP.Model.Service.ConstructionReportEquipment_SelectRequest()
+                new ConstructionReportEquipment_SelectRequest()
                 {
                     TransactionId = this._construction.TransactionId,
                     InputDateBegin = this._inputDate.AddDays(-3),

@@ -153,8 +153,8 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         private bool CanSave(BConstructionReportSupplyToEdit edit)
         {
             return !string.IsNullOrWhiteSpace(edit?.ProviderName) &&
-                   !string.IsNullOrWhiteSpace(edit?.DocRef) &&
-                   !string.IsNullOrWhiteSpace(edit?.QuantityUnit) &&
+                   !string.IsNullOrWhiteSpace(edit.DocRef) &&
+                   !string.IsNullOrWhiteSpace(edit.QuantityUnit) &&
                    edit.UnitPrice != null &&
                    edit.Quantity != null;
         }

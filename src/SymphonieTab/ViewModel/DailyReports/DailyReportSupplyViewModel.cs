@@ -90,7 +90,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
 
             var articles = await _configurationManager.Article_SelectAsync(new Article_SelectRequest()
             {
-                OnlyActives = InputDate >= DateTime.Today ? true : false,
+                OnlyActives = InputDate >= DateTime.Today,
                 Categories = 4
             });
             Articles = articles?.ToList() ?? new List<ArticleToList>();
