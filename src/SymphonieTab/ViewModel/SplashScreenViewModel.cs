@@ -211,7 +211,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
 
             if (!string.IsNullOrEmpty(currentUserSid))
             {
-                await new SecurityManager().SignInAsync(currentUserSid);
+                await _securityManager.SignInAsync(currentUserSid);
 
                 if (UserManager.IsConnected)
                     WeakReferenceMessenger.Default.Send(new AuthenticationChangedMessage(true));
