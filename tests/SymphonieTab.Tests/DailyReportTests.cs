@@ -97,6 +97,11 @@ namespace SymphonieTab.Tests
 
             vm.SaveAndNextCommand.Execute(first);
             Assert.Same(last, await NextItemToEditAsync(vm, first));
+            // The report left no longer drives the save buttons
+            var notified = 0;
+            vm.SaveAndNextCommand.CanExecuteChanged += (sender, e) => notified++;
+            first.Hours = 9;
+            Assert.Equal(0, notified);
 
             vm.SaveAndNextCommand.Execute(last);
             await NextItemToEditAsync(vm, last);
@@ -107,9 +112,11 @@ namespace SymphonieTab.Tests
         }
 
         [Fact]
-        public void A_report_whose_save_is_refused_stays_in_its_dialog_and_the_refusal_reaches_the_screen()
+        public void A_report_whose_save_is_refused_stays_in_its_dialog_and_the_refusal_reaches_the_screen_no_longer_busy()
         {
-            Program.Erp.Value = new ErpAnswers { RefuseSaves = true };
+            var erp = new ErpAnswers { RefuseSaves = true };
+            erp.Workers.Add(new WorkerToList { Id = 1, FirstName = "Jean", LastName = "Dupont" });
+            Program.Erp.Value = erp;
             var staff = new BConstructionReportStaffToEdit { InputDate = Day, Hours = 8 };
             var staffVm = new DailyReportStaffEditViewModel(Day, Construction, new List<BConstructionReportStaffToEdit> { staff }, null, null, staff);
             var equipmentVm = new DailyReportEquipmentEditViewModel(Day, Construction, null, new List<ArticleToList>(), new List<ProviderToList>());
@@ -118,14 +125,42 @@ namespace SymphonieTab.Tests
             equipment.Quantity = 1;
             var supplyVm = new DailyReportSupplyEditViewModel(Day, Construction, null, new List<ArticleToList>(), new List<ProviderToList>());
             var supply = supplyVm.ItemToEdit;
+            var timeTracker = new TimeTrackerViewModel(new BTransactionToList { Id = 100 });
 
             Assert.IsType<FaultException<BusinessFault>>(Dispatcher.Run(() => staffVm.SaveAndNextCommand.Execute(staff)));
             Assert.IsType<FaultException<BusinessFault>>(Dispatcher.Run(() => equipmentVm.SaveAndNextCommand.Execute(equipment)));
             Assert.IsType<FaultException<BusinessFault>>(Dispatcher.Run(() => supplyVm.SaveAndNextCommand.Execute(supply)));
+            Assert.IsType<FaultException<BusinessFault>>(Dispatcher.Run(() => timeTracker.SaveCommand.Execute(true)));
 
             Assert.Same(staff, staffVm.ItemToEdit);
             Assert.Same(equipment, equipmentVm.ItemToEdit);
             Assert.Same(supply, supplyVm.ItemToEdit);
+            Assert.All(new ERPTabletViewModelBase[] { staffVm, equipmentVm, supplyVm, timeTracker }, vm => Assert.False(vm.IsBusy));
+        }
+
+        [Fact]
+        public void A_save_tapped_again_while_the_first_is_pending_is_sent_once()
+        {
+            var server = new TaskCompletionSource<bool>();
+            var erp = new ErpAnswers();
+            erp.Workers.Add(new WorkerToList { Id = 1, FirstName = "Jean", LastName = "Dupont" });
+            Program.Erp.Value = erp;
+            var timeTracker = new TimeTrackerViewModel(new BTransactionToList { Id = 100 });
+            var staff = new BConstructionReportStaffToEdit { InputDate = Day, Hours = 8 };
+            var staffVm = new DailyReportStaffEditViewModel(Day, Construction, new List<BConstructionReportStaffToEdit> { staff }, null, null, staff);
+            erp.Gate = server.Task;
+
+            Assert.Null(Dispatcher.Run(() =>
+            {
+                staffVm.SaveAndNextCommand.Execute(staff);
+                staffVm.SaveAndNextCommand.Execute(staff);
+                timeTracker.SaveCommand.Execute(true);
+                timeTracker.SaveCommand.Execute(true);
+                server.SetResult(true);
+            }));
+
+            // The new staff report and the time tracker's one blank track
+            Assert.Equal(2, erp.Saves);
         }
 
         [Fact]
@@ -148,6 +183,12 @@ namespace SymphonieTab.Tests
 
             Assert.Equal(new int?[] { 1, 3 }, vm.TimeTracks.Select(t => t.WorkerId).OrderBy(id => id));
             Assert.Equal(8m, vm.TimeTracks.Single(t => t.WorkerId == 1).Hours);
+
+            // A day whose service calls fail shows nobody and is no longer busy
+            erp.Gate = Task.FromException(new CommunicationException("Le serveur ne répond pas"));
+            Assert.Null(Dispatcher.Run(() => vm.InputDate = Day.AddDays(1)));
+            Assert.Empty(vm.TimeTracks);
+            Assert.False(vm.IsBusy);
         }
 
         private static async Task<BConstructionReportStaffToEdit> NextItemToEditAsync(DailyReportStaffEditViewModel vm, BConstructionReportStaffToEdit current)

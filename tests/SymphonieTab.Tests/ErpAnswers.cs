@@ -13,8 +13,9 @@ namespace SymphonieTab.Tests
 {
     /// <summary>
     /// The ERP service of a test that sets it in <see cref="Program.Erp"/>: it answers the time tracker's calls from its
-    /// lists and accepts the daily reports' saves, or refuses them with a business fault while <see cref="RefuseSaves"/>
-    /// is set, once <see cref="Gate"/> is done when a test sets one. Its other calls go to the address where no service listens.
+    /// lists and accepts and counts the daily reports' saves, or refuses them with a business fault while <see cref="RefuseSaves"/>
+    /// is set, once <see cref="Gate"/> is done when a test sets one, or fails them when the gate fails. Its other calls go to
+    /// the address where no service listens.
     /// </summary>
     internal sealed class ErpAnswers : ERPServiceClient, IERPService
     {
@@ -22,6 +23,7 @@ namespace SymphonieTab.Tests
         public readonly List<ConstructionReportStaffToEdit> Staff = new List<ConstructionReportStaffToEdit>();
         public Task Gate;
         public bool RefuseSaves;
+        public int Saves;
 
         public ErpAnswers() : base(new BasicHttpBinding(), new EndpointAddress(Program.Address + "ERPService"))
         {
@@ -36,6 +38,7 @@ namespace SymphonieTab.Tests
 
         private Task<int?> Save(int? reportId) => Answer<int?>(() =>
         {
+            Saves++;
             if (RefuseSaves)
                 throw new FaultException<BusinessFault>(new BusinessFault { Errors = { "Saisie refusée" } }, "Saisie refusée");
             return reportId ?? 1000;

@@ -214,13 +214,22 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
 
         internal async Task SaveAsync(bool stay)
         {
-            if (CanSave())
+            if (!IsBusy && CanSave())
             {
+                IsBusy = true;
                 SaveCommand?.NotifyCanExecuteChanged();
 
                 ItemToEdit.InputUserId = UserManager.UserId;
 
-                int? id = await _workerManager.ExpenseReport_EditAsync(ItemToEdit);
+                int? id;
+                try
+                {
+                    id = await _workerManager.ExpenseReport_EditAsync(ItemToEdit);
+                }
+                finally
+                {
+                    IsBusy = false;
+                }
                 if (id.HasValue)
                 {
                     this.ItemToEdit.Id = id.Value;

@@ -95,13 +95,13 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
 
             if (_lastRefreshToken == currentRefreshToken)
             {
-                foreach (var item in items)
+                foreach (var item in items ?? new List<ExpenseReportToList>())
                 {
                     Items.Add(item);
                 }
-            }
 
-            IsBusy = false;
+                IsBusy = false;
+            }
         }
 
         private RelayCommand _closeCommand;

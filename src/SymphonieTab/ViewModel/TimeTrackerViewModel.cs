@@ -108,12 +108,12 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             if (_lastRefreshToken != currentRefreshToken)
                 return;
 
-            foreach (var item in trackers)
+            foreach (var item in trackers ?? new List<BConstructionReportStaffToEdit>())
             {
                 TimeTracks.Add(item);
             }
 
-            if (workers != null)
+            if (workers != null && trackers != null)
                 foreach (var worker in workers)
                 {
                     var timeTrack = trackers?.FirstOrDefault(o => o.WorkerId == worker.Id);
@@ -131,12 +131,24 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
 
         internal async Task SaveAsync(bool stay)
         {
+            if (this.IsBusy)
+                return;
+
             this.IsBusy = true;
-            foreach (var item in TimeTracks)
+            try
             {
-                await _workerManager.ConstructionReportStaff_EditAsync(item);
+                foreach (var item in TimeTracks)
+                {
+                    await _workerManager.ConstructionReportStaff_EditAsync(item);
+                }
             }
-            this.IsBusy = false;
+            finally
+            {
+                this.IsBusy = false;
+            }
+
+            if (!stay)
+                Close(null);
         }
 
         #endregion

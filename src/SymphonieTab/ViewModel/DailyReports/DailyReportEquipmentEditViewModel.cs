@@ -130,11 +130,18 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
 
         private async Task SaveAsync(bool close)
         {
+            if (IsBusy)
+                return;
+
             IsBusy = true;
-
-            await _workerManager.ConstructionReportEquipment_EditAsync(ItemToEdit);
-
-            IsBusy = false;
+            try
+            {
+                await _workerManager.ConstructionReportEquipment_EditAsync(ItemToEdit);
+            }
+            finally
+            {
+                IsBusy = false;
+            }
 
             if (close)
             {

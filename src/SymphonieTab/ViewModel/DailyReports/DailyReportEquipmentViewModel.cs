@@ -134,13 +134,13 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
 
             if (this._lastRefreshToken == currentRefreshToken)
             {
-                foreach (var item in items)
+                foreach (var item in items ?? new List<BConstructionReportEquipmentToEdit>())
                 {
                     Items.Add(item);
                 }
-            }
 
-            IsBusy = false;
+                IsBusy = false;
+            }
         }
         #endregion
 

@@ -145,11 +145,18 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
 
         private async Task SaveAsync(bool close)
         {
+            if (IsBusy)
+                return;
+
             IsBusy = true;
-
-            await _workerManager.ConstructionReportStaff_EditAsync(ItemToEdit);
-
-            IsBusy = false;
+            try
+            {
+                await _workerManager.ConstructionReportStaff_EditAsync(ItemToEdit);
+            }
+            finally
+            {
+                IsBusy = false;
+            }
 
             if (close)
             {
@@ -159,6 +166,7 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             {
                 var index = Items.IndexOf(ItemToEdit);
 
+                ItemToEdit.PropertyChanged -= ItemToEdit_PropertyChanged;
                 ItemToEdit = Items.ElementAtOrDefault(index + 1);
 
                 NewIfEmpty();

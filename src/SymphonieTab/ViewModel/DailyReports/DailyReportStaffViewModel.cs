@@ -78,10 +78,12 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
             });
 
             if (_lastRefreshToken == currentRefreshToken)
-                foreach (var item in results)
+            {
+                foreach (var item in results ?? new List<BConstructionReportStaffToEdit>())
                     Items.Add(item);
 
-            this.IsBusy = false;
+                this.IsBusy = false;
+            }
         }
 
         #endregion
@@ -119,9 +121,9 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         public RelayCommand<BConstructionReportStaffToEdit> DeleteCommand => _deleteCommand ?? (_deleteCommand = new RelayCommand<BConstructionReportStaffToEdit>(async item => await DeleteAsync(item)));
         private async Task DeleteAsync(BConstructionReportStaffToEdit item)
         {
-            this.IsBusy = true;
             if (item?.ReportId != null)
             {
+                this.IsBusy = true;
                 await _workerManager.ConstructionReportStaff_DeleteAsync(item.ReportId.Value);
                 await RefreshAsync();
             }
@@ -211,12 +213,24 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
         public RelayCommand<bool> SaveCommand => _saveCommand ?? (_saveCommand = new RelayCommand<bool>(async stay => await SaveAsync(stay)));
         internal async Task SaveAsync(bool stay)
         {
+            if (this.IsBusy)
+                return;
+
             this.IsBusy = true;
-            foreach (var item in Items)
+            try
             {
-                await _workerManager.ConstructionReportStaff_EditAsync(item);
+                foreach (var item in Items)
+                {
+                    await _workerManager.ConstructionReportStaff_EditAsync(item);
+                }
             }
-            this.IsBusy = false;
+            finally
+            {
+                this.IsBusy = false;
+            }
+
+            if (!stay)
+                Close(null);
         }
 
         #endregion

@@ -107,13 +107,13 @@ namespace ZALDATIX.ERP.TabletApplication.ViewModel
 
             if (_lastRefreshToken == currentRefreshToken)
             {
-                foreach (var data in queryResult)
+                foreach (var data in queryResult ?? new List<BConstructionReportSupplyToEdit>())
                 {
                     Items.Add(data);
                 }
-            }
 
-            IsBusy = false;
+                IsBusy = false;
+            }
         }
 
         private RelayCommand _closeCommand;
